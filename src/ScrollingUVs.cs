@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ScrollingUVs : MonoBehaviour
+{
+	public int materialIndex = 0;
+	public Vector2 uvAnimationRate = new Vector2( 1.0f, 0.0f );
+	public string textureName = "_MainTex";
+	
+	Vector2 uvOffset = Vector2.zero;
+	
+	void LateUpdate() 
+	{
+		// The offset keeps growing while hidden, so scrolling resumes where it would have been.
+		uvOffset = uvOffset + (uvAnimationRate * Time.deltaTime);
+		if(renderer.enabled)
+		{
+			// renderer.materials gives per-renderer instances, so other objects sharing the
+			// material do not scroll.
+			renderer.materials[ materialIndex ].SetTextureOffset( textureName, uvOffset );
+		}
+	}
+}
