@@ -36,7 +36,9 @@ public class DialogueBox : MonoBehaviour {
 	public void SwitchToInsufficientFund()
 	{
 		new AndroidJavaClass("com.yyxx.infa.u2jgame").CallStatic("logi", "DialogueBox SwitchToInsufficientFund 11");
-		
+		ButtonConfiguration(0);
+		body.Text = "You don't have enough coins.";
+		okButton.methodToInvoke = "CloseDialog";
 	}
 	
 	public void SwitchToCarConfirmation () {

@@ -1,0 +1,1 @@
+public enum MultiplayerMode { RANDOM_MODE }

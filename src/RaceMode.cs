@@ -1,0 +1,1 @@
+public enum RaceMode { Single, Multiplayer }
