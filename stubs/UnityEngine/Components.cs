@@ -95,7 +95,6 @@ namespace UnityEngine {
 	}
 
 	public class Collider : Component {
-		public bool enabled = true;
 		public bool isTrigger;
 		public PhysicMaterial material = new PhysicMaterial();
 	}
@@ -131,7 +130,7 @@ namespace UnityEngine {
 			List<Collider> hits = new List<Collider>();
 			foreach (GameObject go in Host.objects) {
 				Collider c = go.GetComponent<Collider>();
-				if (c && c.enabled && go.activeInHierarchy && Vector3.Distance(go.transform.position, position) <= radius) hits.Add(c);
+				if (c && go.activeInHierarchy && Vector3.Distance(go.transform.position, position) <= radius) hits.Add(c);
 			}
 			return hits.ToArray();
 		}
