@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class RaceScene {
 	public GameManager game;
-	public GameInput input;
 	public Motorcycle_Controller bike;
 	public Animation rider;
 	public PauseButtonController pause;
@@ -46,10 +45,6 @@ public class RaceScene {
 		return new ParticleSystem[] { Add<ParticleSystem>("flare", parent), Add<ParticleSystem>("sparkle", parent) };
 	}
 
-	static AudioSource Sound (string name) {
-		return Add<AudioSource>(name);
-	}
-
 	// A fresh start of the app, then the level's objects.
 	public static RaceScene Build () {
 		Host.Reset();
@@ -68,7 +63,7 @@ public class RaceScene {
 		s.bike.gameObject.AddComponent<ItemTrigger>();
 		s.bike.gameObject.AddComponent<Collider>().isTrigger = true;
 
-		s.input = Add<GameInput>("GameInput");
+		Add<GameInput>("GameInput");
 		CamMarker cam = Add<CamMarker>("Main Camera");
 		cam.gameObject.AddComponent<CameraFollow>().enabled = false;
 
@@ -88,7 +83,7 @@ public class RaceScene {
 		s.retryButton = Button("RetryButton", s.pauseParent.transform, s.pause, "Retry");
 		s.quitButton = Button("QuitButton", s.pauseParent.transform, s.pause, "Quit");
 		s.pauseParent.SetActive(false);
-		s.pause.clickFX = Sound("click");
+		s.pause.clickFX = Add<AudioSource>("click");
 		s.pause.asRespawn = false;
 
 		s.dialog = Add<DialogueBox>("DialogBox", gui);
@@ -132,9 +127,9 @@ public class RaceScene {
 		s.game.diamondParticle = Add<ParticleSystem>("diamondFX");
 		s.game.explosion = Add<ParticleSystem>("explosionFX");
 		s.game.waterSplash = Add<ParticleSystem>("splash", new GameObject("waterSplash").transform).transform.parent;
-		s.game.coinFX = Sound("coin");
-		s.game.brakeFX = Sound("brake");
-		s.game.soundFX = new AudioSource[] { Sound("gas"), Sound("diamond"), Sound("explosion") };
+		s.game.coinFX = Add<AudioSource>("coin");
+		s.game.brakeFX = Add<AudioSource>("brake");
+		s.game.soundFX = new AudioSource[] { Add<AudioSource>("gas"), Add<AudioSource>("diamond"), Add<AudioSource>("explosion") };
 		s.game.moveButtons = s.move;
 		s.game.driver = s.rider;
 		s.game.toggledGui = controls;
