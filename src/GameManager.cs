@@ -113,7 +113,6 @@ public class GameManager : MonoBehaviour {
 		PlayerData.SetCoins(PlayerData.coins + amount);
 		balance = PlayerData.coins;
 		HUDCoin.Text = (cash + balance).ToString();
-		HUDCoin.Text = (cash + balance).ToString();
 	}
 	
 	public void ShowLoading () {
