@@ -53,10 +53,12 @@ public class Blinking : MonoBehaviour {
 		if(transform.name == "FuelLow"){
 		if(GameManager.instance.isFinish){
 			CancelInvoke("Blink");
+			isBlink = false;
 			renderer.enabled = false;}}
 		
 		if(!gameObject.activeInHierarchy){
 			CancelInvoke("Blink");
+			isBlink = false;
 		}
 	}
 	

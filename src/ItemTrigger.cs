@@ -122,7 +122,7 @@ public class ItemTrigger : MonoBehaviour {
 			GameManager.instance.FinishGUI ();
 		}
 		else if(collision.tag == "Stopper") {
-			Debug.Log("Stopper In = " + collider.name);
+			Debug.Log("Stopper In = " + collision.name);
 			
 			if(!Database.ignoreStopper) {
 				collision.gameObject.GetComponent<TerrainModifier>().ParameterCheck ();
@@ -148,7 +148,7 @@ public class ItemTrigger : MonoBehaviour {
 
 	void OnTriggerExit(Collider collision) {
 		if(collision.tag == "Stopper") {
-			Debug.Log("Stopper Exit : " + collider.name);
+			Debug.Log("Stopper Exit : " + collision.name);
 			
 			if(!Database.ignoreStopper) {
 				collision.gameObject.GetComponent<TerrainModifier>().NormalizeAttribute ();

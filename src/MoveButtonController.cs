@@ -102,6 +102,7 @@ public class MoveButtonController : MonoBehaviour, IToggledGui {
 				driverAnim.CrossFade(idle);
 						
 				isBackward = false;
+				isBrake = false;
 				mc.BrakeDust(false);
 				
 			}else if(GameManager.instance.isBackward && !isBackward && moveReverseButton.controlState == UIButton.CONTROL_STATE.ACTIVE
@@ -151,9 +152,11 @@ public class MoveButtonController : MonoBehaviour, IToggledGui {
 		else{
 			if(GameInput.instance.ForwardBackward > 0){
 				moveForwardButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+				moveReverseButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 			}
 			else if(GameInput.instance.ForwardBackward < 0){
 				moveReverseButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+				moveForwardButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 			}
 			else{
 				moveForwardButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
@@ -162,9 +165,11 @@ public class MoveButtonController : MonoBehaviour, IToggledGui {
 			
 			if(GameInput.instance.RightLeft > 0){
 				tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+				tiltBackButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 			}
 			else if(GameInput.instance.RightLeft < 0){
 				tiltBackButton.SetControlState(UIButton.CONTROL_STATE.ACTIVE);
+				tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);
 			}
 			else{
 				tiltFrontButton.SetControlState(UIButton.CONTROL_STATE.NORMAL);

@@ -44,6 +44,9 @@ public class ControlsTests : RaceTest {
 		s.reverse.Touch(RELEASE);
 		Assert.False(s.bike.brakeDust.isPlaying);
 		Assert.True(s.rider.IsPlaying("motorcycle_idle"));
+		// Released, the brake sound fades again.
+		Frames(5);
+		Assert.Equal(0.5f, s.game.brakeFX.volume, 3);
 	}
 
 	[Fact]
