@@ -23,7 +23,7 @@ public class ThrottlePitch : MonoBehaviour {
 	void StopPitch()
 	{
 		isActive = false;
-		Motorcycle_Controller bikeControl = (Motorcycle_Controller)soundSource.transform.root.GetComponent<Motorcycle_Controller>();
+		Motorcycle_Controller bikeControl = soundSource.transform.root.GetComponent<Motorcycle_Controller>();
 		bikeControl.isPitching = false;
 		soundSource.pitch = bikeControl.minPitch;
 		if(Application.loadedLevelName != "Garage"){
