@@ -92,9 +92,8 @@ public class ItemTrigger : MonoBehaviour {
 			Transform splashParent = GameManager.instance.waterSplash;
 			
 			Vector3 pos = transform.position;
-			Vector3 pos2 = collision.transform.position;
 			// The splash uses the player's x and z with the water surface's height.
-			pos.y = pos2.y;
+			pos.y = collision.transform.position.y;
 			
 			splashParent.transform.position = pos;
 			
@@ -175,7 +174,7 @@ public class ItemTrigger : MonoBehaviour {
 			float radius = 8.0f;
 			float power = 4000.0f;
 
-			Vector3 pos = collision.transform.transform.position;
+			Vector3 pos = collision.transform.position;
 			// Every rigidbody within 8 units of the drum gets force 4000 with upward modifier 3.
 			// An explosion radius of 0 applies the full force with no distance falloff.
 			Collider[] colliders = Physics.OverlapSphere(pos, radius);
